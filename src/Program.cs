@@ -25,7 +25,7 @@ namespace SvnDirCleaner
             // matched folder is deleted and never walked into.
             if (dir.EndsWith(Path.DirectorySeparatorChar + ".svn") || dir.EndsWith(Path.DirectorySeparatorChar + ".cvs"))
             {
-                DeleteRecusrive(dir);
+                DeleteRecursive(dir);
                 return;
             }
 
@@ -39,11 +39,11 @@ namespace SvnDirCleaner
         /// Deletes bottom-up: subfolders and files first, because Directory.Delete without the
         /// recursive flag fails on a non-empty folder.
         /// </summary>
-        private static void DeleteRecusrive(string dir)
+        private static void DeleteRecursive(string dir)
         {
             foreach (string sub in Directory.GetDirectories(dir))
             {
-                DeleteRecusrive(sub);
+                DeleteRecursive(sub);
             }
 
             foreach (string file in Directory.GetFiles(dir))
